@@ -166,6 +166,10 @@ public class gameplayGUI : MonoBehaviour
 					GUI.Box(new Rect(this.SW * 0.2f, this.SH * 0.1f, this.SW * 0.6f, this.SH * 0.45f * 1.7f), string.Empty, this.myskin.customStyles[20]);
 					if (GUI.Button(new Rect(this.SW * 0.316f, this.SH * 0.784f, this.SW * 0.12f, this.SH * 0.04f * 1.7f), string.Empty, this.myskin.customStyles[17]))
 					{
+						// The panel's flag and its pending invokes are cleared, or it would be drawn
+						// again next call.
+						this.levelcomplete = false;
+						this.CancelInvoke("LevelComplete");
 						this.escape = false;
 						gameplayGUI.gameplaygui = true;
 						this.staticjoypad.SetActive(true);

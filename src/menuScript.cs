@@ -89,9 +89,9 @@ public class menuScript : MonoBehaviour
 				this.displaysettings = false;
 				this.menuOn = true;
 			}
-			// Only an exact "True" draws the music-on button. A missing key draws the off style,
-			// and pressing it stores "True".
-			if (PlayerPrefs.GetString("MusicOn") == "True")
+			// As in Start, only an exact "False" draws the music-off button. A missing key draws
+			// the on style, and pressing it stores "False".
+			if (PlayerPrefs.GetString("MusicOn") != "False")
 			{
 				if (GUI.Button(new Rect(this.SW * 0.39f, this.SH * 0.44f, this.SW * 0.07f, this.SH * 0.04f * 1.7f), string.Empty, this.myskin.customStyles[27]))
 				{

@@ -144,6 +144,8 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Engine.waits.Add(new Engine.Wait { who = this, method = methodName, at = Time.time + time }); }
 
+		public void CancelInvoke(string methodName) { Engine.waits.RemoveAll(w => w.who == this && w.method == methodName); }
+
 		// Runs the routine up to its next yield; WaitForSeconds resumes it after scaled seconds.
 		public void StartCoroutine(IEnumerator routine)
 		{

@@ -181,6 +181,15 @@ public class JobTests
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelClear"));
 		Click("22");
 		Assert.Equal(4, Application.loadedLevel);
+		// Resume takes the level complete panel down; game complete stays up.
+		Level("frames 1");
+		for (int i = 0; i < 20; i++)
+			Click("0");
+		Host.Run("frames 22");
+		Click("17");
+		Host.Run("frames 1");
+		Assert.False(Drawn("Box", "20"));
+		Assert.True(Drawn("Box", "21"));
 	}
 
 	[Fact]
