@@ -36,8 +36,8 @@ public class FireButton : MonoBehaviour
 
 	public FireButton()
 	{
-		this.SW = (float)Screen.width;
-		this.SH = (float)Screen.height;
+		this.SW = Screen.width;
+		this.SH = Screen.height;
 	}
 
 	/// <summary>

@@ -26,7 +26,7 @@ public class Lighting : MonoBehaviour
 			lightPower.enabled = false;
 			// Flash lights stay dark for flashTimer seconds (0.3 by default) before showing and
 			// fading.
-			yield return (object)new WaitForSeconds(flashTimer);
+			yield return new WaitForSeconds(flashTimer);
 			lightPower.enabled = true;
 		}
 	}

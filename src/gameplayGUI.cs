@@ -63,8 +63,8 @@ public class gameplayGUI : MonoBehaviour
 
 	public gameplayGUI()
 	{
-		this.SW = (float)Screen.width;
-		this.SH = (float)Screen.height;
+		this.SW = Screen.width;
+		this.SH = Screen.height;
 		this.allowescape = true;
 		this.pause_bool = true;
 		this.gameover_bool = true;

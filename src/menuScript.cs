@@ -41,8 +41,8 @@ public class menuScript : MonoBehaviour
 
 	public menuScript()
 	{
-		this.SW = (float)Screen.width;
-		this.SH = (float)Screen.height;
+		this.SW = Screen.width;
+		this.SH = Screen.height;
 		this.objectivetext = "OBJECTIVE: Kill all Enemies";
 		this.timing = 1f;
 	}
@@ -74,7 +74,7 @@ public class menuScript : MonoBehaviour
 	{
 		if (this.help)
 		{
-			GUI.DrawTexture(new Rect((float)0, (float)0, this.SW, this.SH), this.helpscreen);
+			GUI.DrawTexture(new Rect(0f, 0f, this.SW, this.SH), this.helpscreen);
 			if (GUI.Button(new Rect(this.SW * 0.763f, this.SH * 0.075f, this.SW * 0.038f, this.SH * 0.033f * 1.7f), string.Empty, this.myskin.customStyles[26]))
 			{
 				this.help = false;
@@ -83,7 +83,7 @@ public class menuScript : MonoBehaviour
 		}
 		if (this.displaysettings)
 		{
-			GUI.DrawTexture(new Rect((float)0, (float)0, this.SW, this.SH), this.settings);
+			GUI.DrawTexture(new Rect(0f, 0f, this.SW, this.SH), this.settings);
 			if (GUI.Button(new Rect(this.SW * 0.725f, this.SH * 0.102f, this.SW * 0.038f, this.SH * 0.033f * 1.7f), string.Empty, this.myskin.customStyles[26]))
 			{
 				this.displaysettings = false;
@@ -174,7 +174,7 @@ public class menuScript : MonoBehaviour
 			// The font size follows the screen width with integer division. A width of 1280 gives
 			// 25, and 1000 gives 20.
 			this.myskin.customStyles[24].fontSize = Screen.width / 50;
-			GUI.Label(new Rect(this.SW * 0.14f, this.SH * 0.573f, this.SW * 0.3f, this.SH * 0.3f * 1.45f), this.objectivetext.ToString(), this.myskin.customStyles[24]);
+			GUI.Label(new Rect(this.SW * 0.14f, this.SH * 0.573f, this.SW * 0.3f, this.SH * 0.3f * 1.45f), this.objectivetext, this.myskin.customStyles[24]);
 			GUI.Box(new Rect(this.SW * 0.457f, this.SH * 0.269f, this.SW * 0.184f, this.SH * 0.2f * 1.7f), string.Empty, this.myskin.customStyles[4]);
 		}
 	}
