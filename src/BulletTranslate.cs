@@ -35,11 +35,10 @@ public class BulletTranslate : MonoBehaviour
 		if (collision.gameObject.tag == "Player")
 		{
 			GameObject.Find("PlayerSolider").animation.Play("RunJump");
-			ContactPoint contactPoint = collision.contacts[0];
-			Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contactPoint.normal);
-			Vector3 point = contactPoint.point;
-			GameObject gameObject = (GameObject)Instantiate(prefabwater, point, rotation);
-			UnityEngine.Object.Destroy(gameObject, 0.25f);
+			ContactPoint contact = collision.contacts[0];
+			Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
+			GameObject effect = (GameObject)Instantiate(prefabwater, contact.point, rotation);
+			UnityEngine.Object.Destroy(effect, 0.25f);
 			// No damage is taken while the health or resume screen is up.
 			if (!FireButton.in_health && !FireButton.show_resume)
 			{
@@ -48,13 +47,12 @@ public class BulletTranslate : MonoBehaviour
 			// The bullet is removed on any collision, whatever it hits.
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
-		else if (collision.gameObject.tag != "Player")
+		else
 		{
-			ContactPoint contactPoint2 = collision.contacts[0];
-			Quaternion rotation2 = Quaternion.FromToRotation(Vector3.up, contactPoint2.normal);
-			Vector3 point2 = contactPoint2.point;
-			GameObject gameObject2 = (GameObject)Instantiate(prefabconcrete, point2, rotation2);
-			UnityEngine.Object.Destroy(gameObject2, 0.25f);
+			ContactPoint contact = collision.contacts[0];
+			Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
+			GameObject effect = (GameObject)Instantiate(prefabconcrete, contact.point, rotation);
+			UnityEngine.Object.Destroy(effect, 0.25f);
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}

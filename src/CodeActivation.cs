@@ -34,7 +34,7 @@ public class CodeActivation : MonoBehaviour
 	public void Update()
 	{
 		// Within 10 units, inclusive, patrol gives way to attack; nothing here switches it back.
-		if (!(Vector3.Distance(player.position, enemy.position) > ZombiActivation))
+		if (Vector3.Distance(player.position, enemy.position) <= ZombiActivation)
 		{
 			patrolScript.enabled = false;
 			AIscript.enabled = true;

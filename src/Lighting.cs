@@ -35,7 +35,7 @@ public class Lighting : MonoBehaviour
 	{
 		// Intensity drops by lighting units per second while enabled and stops once it reaches
 		// zero; with the default of 1, full intensity fades out in one second.
-		if (!(lightPower.intensity <= 0.0) && lightPower.enabled)
+		if (lightPower.intensity > 0f && lightPower.enabled)
 		{
 			lightPower.intensity -= lighting * Time.deltaTime;
 		}

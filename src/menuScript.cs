@@ -105,8 +105,7 @@ public class menuScript : MonoBehaviour
 				base.audio.Play();
 			}
 			// The key contains a space and must match wherever it is read.
-			string s = PlayerPrefs.GetString("Sound Status");
-			if (s == "True")
+			if (PlayerPrefs.GetString("Sound Status") == "True")
 			{
 				if (GUI.Button(new Rect(this.SW * 0.39f, this.SH * 0.553f, this.SW * 0.08f, this.SH * 0.05f * 1.7f), string.Empty, this.myskin.customStyles[29]))
 				{
