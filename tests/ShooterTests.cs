@@ -7,11 +7,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test loads the host's own scene and plays it through the host's commands.
-public class JobTests
+public class ShooterTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests()
+	public ShooterTests()
 	{
 		Console.SetOut(output);
 	}
